@@ -1,0 +1,21 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class RandomPlatform : MonoBehaviour 
+{
+	/// <summary>
+	/// Not read by this class's shown code.
+	/// </summary>
+	public Vector2 maxOffSet;
+	public List<GameObject> platform = new List<GameObject>();
+	// Use this for initialization
+	void Start () 
+	{
+	}
+	
+	// Update is called once per frame
+	void Update () 
+	{
+	
+	}
+}
