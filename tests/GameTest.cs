@@ -1,0 +1,25 @@
+// Shared start for the tests: a clean engine, the example's level builder, and its command runner.
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public abstract class GameTest {
+
+	protected GameTest() {
+		EngineHost.Reset(typeof(GameMaster).Assembly);
+		ExampleHost.Begin();
+	}
+
+	protected static void Run(string script) {
+		ExampleHost.Run(script);
+	}
+
+	protected static GameObject Find(string name) {
+		return ExampleHost.Find(name);
+	}
+
+	protected static GameMaster Master {
+		get { return GameMaster.instance; }
+	}
+}
