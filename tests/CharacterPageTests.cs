@@ -62,7 +62,7 @@ public class CharacterPageTests : GameTest {
 	public void DraggingScrollsAndOnlyAQuickReleaseGlidesToTheLimit() {
 		Run(Open);
 		float start = Row.localPosition.x;
-		Run("press \"Scroll Area\"\ndrag 640 960\nwait 0.3");
+		Run("finger on\npress \"Scroll Area\"\ndrag 640 960\nwait 0.3");
 		float slow = Row.localPosition.x;
 		Assert.True(slow < start - 1.5f);
 		Run("release\nwait 0.5");
