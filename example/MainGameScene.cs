@@ -25,7 +25,7 @@ public static class MainGameScene {
 	static List<ButtonController> buttons;
 
 	public static void Build() {
-		Physics.gravity = new Vector3(0, -44, 0);
+		Physics.gravity = new Vector3(0, -40, 0);
 		buttons = new List<ButtonController>();
 		prefabs = Obj("Prefabs", null, 0, -500, 0).transform;
 		prefabs.gameObject.SetActive(false);

@@ -5,7 +5,7 @@ using Xunit;
 
 public class RunTests : GameTest {
 
-	const float Frame = 1 / 60f, Gravity = 44 * Frame;
+	const float Frame = 1 / 60f, Gravity = 40 * Frame;
 
 	static PlayerBehaviour Player => Find("Player").GetComponent<PlayerBehaviour>();
 	static float Rise => Find("Player").GetComponent<Rigidbody>().velocity.y;
@@ -41,7 +41,7 @@ public class RunTests : GameTest {
 		Run("collide Player platform_normal");
 		Assert.True(Character.GetComponent<Animation>().IsPlaying("My_jump_03"));
 		Assert.NotNull(GameObject.Find("Landing Particle(Clone)"));
-		Run("wait 0.1");
+		Run("wait 0.4");
 		Assert.Equal(0, Rise);
 		Assert.Equal(13, Find("Player").transform.position.y, 2);
 

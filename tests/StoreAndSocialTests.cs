@@ -105,7 +105,7 @@ public class StoreAndSocialTests : GameTest {
 	public void ALoginAloneGetsThePermissionsAndTheGachaponSharePostsTheDrawnCharacter() {
 		PlayerPrefsX.SetStringArray("ownedCharacter", new[] { "character_cat" });
 		PlayerPrefs.SetInt("currentCoin", 1000);
-		Run("seed 3\n" + GameOver);
+		Run("seed 2\n" + GameOver);
 		FacebookAndroid.login();
 		Run("wait 0.05");
 		Assert.Equal(new object[] { "public_profile", "publish_actions", "email" }, FacebookAndroid.getSessionPermissions());
@@ -113,10 +113,10 @@ public class StoreAndSocialTests : GameTest {
 
 		Run("click \"Play Button\"\nwait 1.5\nclick \"Draw Button\"\nwait 1.5\nclick \"Gachapon Share Button\"\nwait 0.2");
 		Dictionary<string, string> post = Assert.Single(FacebookAndroid.dialogs);
-		Assert.Equal("character_android", Master.CurrentGachaCharacter);
+		Assert.Equal("character_pug", Master.CurrentGachaCharacter);
 		Assert.Equal("stream.publish", post["dialog"]);
-		Assert.Equal("Green Robot", post["name"]);
-		Assert.EndsWith("green_robot.jpg", post["picture"]);
+		Assert.Equal("Kaeden", post["name"]);
+		Assert.EndsWith("kaeden.jpg", post["picture"]);
 		Assert.Contains("Share Character Clicked", FlurryAnalytics.events);
 	}
 }

@@ -276,7 +276,7 @@ namespace UnityEngine {
 				foreach (var p in contacts.ToArray()) {
 					var other = Mine(rb, p.a) ? p.b : Mine(rb, p.b) ? p.a : null;
 					float? top = other == null ? null : Top(other, false);
-					if (now > top + 0.5f) { contacts.Remove(p); Pair(p.a, p.b, "OnCollisionExit", true); }
+					if (rb.velocity.y > 0 && now > top + 0.5f) { contacts.Remove(p); Pair(p.a, p.b, "OnCollisionExit", true); }
 				}
 			}
 			triggers.RemoveAll(p => !p.a.activeInHierarchy || !p.b.activeInHierarchy);
