@@ -419,6 +419,10 @@ public static class MainGameScene {
 			foreach (GameObject platform in level.platform) {
 				platform.transform.parent = platformRoot.transform;
 				randomPlatform.platform.Add(platform);
+				// Pooled platforms wait inactive until the generator places them; normal ones hide themselves in Awake.
+				if (platform.GetComponent<PlatformResetController>() == null) {
+					platform.SetActive(false);
+				}
 			}
 		}
 
