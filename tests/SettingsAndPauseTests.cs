@@ -59,9 +59,11 @@ public class SettingsAndPauseTests : GameTest {
 
 	[Fact]
 	public void BackgroundOrPauseButtonHoldsTheRunUntilTheCountdownEnds() {
+		PlayerPrefs.SetString("currentCharacterName", "character_unicorn");
 		Run("press\nwait 0.5\nrelease\nwait 0.3\npress 100 100\nwait 0.2\nbackground");
 		Rigidbody body = Find("Player").GetComponent<Rigidbody>();
 		AnimationState platform = Find("platform_normal/Model").GetComponent<Animation>()["paltform_normal_animation"];
+		AnimationState star = Find("Blinking Star").GetComponent<Animation>()["Take 001"];
 		Material skin = Find("Player").GetComponentInChildren<PlayerBlinkController>().characterMateriala[0].material;
 		Vector3 at = body.transform.position;
 		Color shown = skin.color;
@@ -72,7 +74,7 @@ public class SettingsAndPauseTests : GameTest {
 		for (int i = 0; i < 10; i++) {
 			Run("wait 0.05");
 			Assert.Equal(shown, skin.color);
-			Assert.Equal(0, platform.speed);
+			Assert.True(platform.speed == 0 && star.speed == 0);
 		}
 
 		Run("release\nwait 2.9");
@@ -82,7 +84,7 @@ public class SettingsAndPauseTests : GameTest {
 		Assert.Equal(GameMaster.GamePlayStatus.InGame, Master.GameStatus);
 		Assert.False(Find("Pause Menu").activeSelf);
 		Assert.True(body.useGravity && body.velocity.y > 0 && Find("Pause Button").activeSelf);
-		Assert.Equal(1, platform.speed);
+		Assert.True(platform.speed == 1 && star.speed == 1);
 
 		Run("click \"Pause Button\"");
 		Assert.Equal(GameMaster.GamePlayStatus.Pause, Master.GameStatus);
