@@ -137,7 +137,7 @@ public class LayoutAndEffectsTests : GameTest {
 		Assert.Contains(EngineHost.Roots, g => g.name == "Run Effect(Clone)" && g.transform.position == pug.transform.position);
 		Run("wait 0.3");
 		Assert.True(anim.IsPlaying("My_jump_02"));
-		Run("wait 0.5\ncollide Player platform_spring");
+		Run("wait 0.6\ncollide Player platform_spring");
 		Assert.True(anim.IsPlaying("My_jump_03") && Clones("Landing Particle") == 1);
 		Run("wait 0.6");
 		Assert.True(anim.IsPlaying("My_walk") && Clones("Landing Particle") == 0 && Clones("Run Effect") <= 2);
