@@ -46,13 +46,6 @@ public static class MainGameScene {
 		music.AddComponent<FacebookController>();
 		GameObject ambience = Obj("Enviroment Sound");
 		ambience.AddComponent<EnviromentSoundController>().audioToMute = Source(ambience, "enviroment_loop", 20, true);
-		GameObject raycaster = Obj("Button Raycaster");
-		RaycastController raycast = raycaster.AddComponent<RaycastController>();
-		raycast.layerToHit = 1 << UILayer;
-		raycast.button_Audio = Source(raycaster, null, 0, false);
-		raycast.audio_Press = Sound("button_press", 0.1f);
-		raycast.audio_Release = Sound("button_release", 0.1f);
-		Mute(raycaster, raycast.button_Audio);
 
 		// Prefabs the scripts spawn
 		GameObject runEffect = Prefab("Run Effect");
@@ -172,6 +165,14 @@ public static class MainGameScene {
 		highScoreObject.AddComponent<HighScoreObjectController>();
 		highScoreObject.SetActive(false);
 		Model(Obj("Tutorial Hand", null, 2, 3, 0)).AddComponent<DestroyAfterScore>();
+		// The buttons update after the player, so the player sees the release of a press that pauses the game.
+		GameObject raycaster = Obj("Button Raycaster");
+		RaycastController raycast = raycaster.AddComponent<RaycastController>();
+		raycast.layerToHit = 1 << UILayer;
+		raycast.button_Audio = Source(raycaster, null, 0, false);
+		raycast.audio_Press = Sound("button_press", 0.1f);
+		raycast.audio_Release = Sound("button_release", 0.1f);
+		Mute(raycaster, raycast.button_Audio);
 
 		// Main menu and in-game UI
 		aspect.characterButton = Button("Character Button", ui, -4.25f, -8.610004f, 228.97f, ButtonController.ButtonType.tab, ButtonController.ButtonFunction.character).transform;

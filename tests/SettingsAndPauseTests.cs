@@ -89,6 +89,10 @@ public class SettingsAndPauseTests : GameTest {
 		Run("click \"Pause Button\"");
 		Assert.Equal(GameMaster.GamePlayStatus.Pause, Master.GameStatus);
 		Assert.True(Find("Pause Menu").activeSelf && body.velocity == Vector3.zero);
+		AudioSource sound = Find("Player").GetComponent<PlayerBehaviour>().my_Audio;
+		int charges = sound.played.FindAll(c => c.name == "charge_jump").Count;
+		Run("click 100 100\nwait 3.2\npress 100 100");
+		Assert.Equal(charges + 1, sound.played.FindAll(c => c.name == "charge_jump").Count);
 	}
 
 	[Fact]

@@ -25,7 +25,6 @@ namespace UnityEngine {
 		public bool enabled;
 		public WrapMode wrapMode;
 		public float length => clip.length;
-		public float normalizedTime { get => length > 0 ? time / length : 0; set => time = value * length; }
 	}
 
 	public class Animation : Behaviour {
@@ -40,7 +39,6 @@ namespace UnityEngine {
 			states.RemoveAll(s => s.name == name);
 			states.Add(new AnimationState { name = name, clip = c, wrapMode = c.wrapMode });
 		}
-		public AnimationClip GetClip(string name) => this[name]?.clip;
 		public bool Play() => main != null && Play(main.name);
 		public bool Play(string name) {
 			var st = this[name];
@@ -51,7 +49,6 @@ namespace UnityEngine {
 		}
 		public void Stop() { foreach (var s in states) { s.enabled = false; s.time = 0; } }
 		public void Stop(string name) { var s = this[name]; if (s != null) { s.enabled = false; s.time = 0; } }
-		public void Rewind() { foreach (var s in states) s.time = 0; }
 		internal override void OnLive() { if (playAutomatically) Play(); }
 		internal void Step() {
 			foreach (var s in states.ToArray()) {

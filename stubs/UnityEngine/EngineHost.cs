@@ -76,12 +76,12 @@ namespace UnityEngine {
 			roots.Clear(); all.Clear(); doomed.Clear(); routines.Clear(); posted.Clear(); levels.Clear(); triggers.Clear(); contacts.Clear(); keys.Clear();
 			mute = 0; inFrame = loading = press = release = moved = held = FingerMode = QuitRequested = false; nextLevel = null;
 			PointerPosition = Acceleration = Vector3.zero; FrameLength = 1 / 60f;
-			Input.down = Input.up = Input.held = false; Input.keys.Clear(); Input.touches = new Touch[0]; Input.mousePosition = Input.acceleration = Vector3.zero;
+			Input.down = Input.up = false; Input.keys.Clear(); Input.touches = new Touch[0]; Input.mousePosition = Input.acceleration = Vector3.zero;
 			PlayerPrefs.DeleteAll(); Log.Clear(); Labels.Clear();
 			Time.deltaTime = Time.unscaledDeltaTime = Time.time = Time.timeSinceLevelLoad = 0; Time.frameCount = 0; Time.timeScale = 1;
 			Physics.gravity = new Vector3(0, -9.81f, 0); Screen.width = 1080; Screen.height = 1920;
 			RenderSettings.fog = false; RenderSettings.fogColor = Color.grey; RenderSettings.fogStartDistance = 0; RenderSettings.fogEndDistance = 300;
-			Random.InitState(0); Application.targetFrameRate = -1; Application.loadedLevelName = "";
+			Random.InitState(0); Application.targetFrameRate = -1;
 			foreach (var t in typeof(EngineHost).Assembly.GetTypes())
 				t.GetMethod("ResetStub", BindingFlags.Static | BindingFlags.NonPublic, null, Type.EmptyTypes, null)?.Invoke(null, null);
 			foreach (var asm in game) {
@@ -101,7 +101,7 @@ namespace UnityEngine {
 			try {
 				foreach (var go in roots.ToArray()) if (!go.keep) Kill(go);
 				Flush();
-				Time.timeSinceLevelLoad = 0; Application.loadedLevelName = name;
+				Time.timeSinceLevelLoad = 0;
 				mute++;
 				try { build(); } finally { mute--; }
 				foreach (var go in roots.ToArray()) Wake(go);
@@ -204,7 +204,6 @@ namespace UnityEngine {
 			return c;
 		}
 
-		internal static void StopCoroutines(MonoBehaviour b) { foreach (var c in routines) if (c.owner == b) c.done = true; }
 
 		static void Advance(Coroutine c) {
 			while (c.stack.Count > 0) {
@@ -212,7 +211,6 @@ namespace UnityEngine {
 				if (!(bool)(Guard(() => top.MoveNext()) ?? false)) { c.stack.Pop(); continue; }
 				if (top.Current is IEnumerator inner) { c.stack.Push(inner); continue; }
 				c.wait = top.Current; c.frame = Time.frameCount;
-				if (c.wait is WaitForSeconds w) c.until = Time.time + w.seconds;
 				return;
 			}
 			c.done = true;
@@ -223,7 +221,7 @@ namespace UnityEngine {
 				if (c.done) continue;
 				if (c.owner.destroyed || !c.owner.gameObject.activeInHierarchy) { c.done = true; continue; }
 				if (c.frame >= Time.frameCount) continue;
-				if (c.wait is WaitForSeconds ? Time.time >= c.until - 1e-5f : c.wait is WWW w ? w.isDone : !(c.wait is Coroutine k) || k.done) Advance(c);
+				if (c.wait is WWW w ? w.isDone : !(c.wait is Coroutine k) || k.done) Advance(c);
 			}
 			routines.RemoveAll(c => c.done);
 		}
@@ -292,7 +290,6 @@ namespace UnityEngine {
 			else if (release) { release = false; if (held) { if (FingerMode) ph = TouchPhase.Ended; else Input.up = true; } held = false; }
 			else if (held && FingerMode) ph = moved ? TouchPhase.Moved : TouchPhase.Stationary;
 			moved = false;
-			Input.held = held && !FingerMode;
 			Input.touches = ph == null ? new Touch[0] : new[] { new Touch { phase = ph.Value, position = PointerPosition } };
 		}
 

@@ -16,7 +16,6 @@ namespace UnityEngine {
 
 	public static class Application {
 		public static int targetFrameRate { get; set; } = -1;
-		public static string loadedLevelName { get; internal set; } = "";
 		public static void LoadLevel(string name) => EngineHost.LoadLevel(name);
 		public static void Quit() => EngineHost.QuitRequested = true;
 	}
@@ -28,7 +27,6 @@ namespace UnityEngine {
 
 	public static class Debug {
 		public static void Log(object message) => EngineHost.Print(message?.ToString() ?? "Null");
-		public static void LogWarning(object message) => Log(message);
 		public static void LogError(object message) => Log(message);
 		public static void DrawLine(Vector3 start, Vector3 end) { }
 	}
@@ -38,12 +36,9 @@ namespace UnityEngine {
 		static T Get<T>(string key, T def) => data.TryGetValue(key, out var v) && v is T t ? t : def;
 		public static void SetInt(string key, int value) => data[key] = value;
 		public static int GetInt(string key, int defaultValue = 0) => Get(key, defaultValue);
-		public static void SetFloat(string key, float value) => data[key] = value;
-		public static float GetFloat(string key, float defaultValue = 0) => Get(key, defaultValue);
 		public static void SetString(string key, string value) => data[key] = value;
 		public static string GetString(string key, string defaultValue = "") => Get(key, defaultValue);
 		public static bool HasKey(string key) => data.ContainsKey(key);
-		public static void DeleteKey(string key) => data.Remove(key);
 		public static void DeleteAll() => data.Clear();
 		public static void Save() { }
 	}
@@ -87,9 +82,6 @@ namespace UnityEngine {
 
 	public class ParticleSystem : Component {
 		public bool enableEmission = true;
-		public bool isPlaying { get; private set; }
-		public void Play() => isPlaying = true;
-		public void Stop() => isPlaying = false;
 		internal override void CopyFrom(Component src) => enableEmission = ((ParticleSystem)src).enableEmission;
 	}
 
@@ -104,7 +96,6 @@ namespace UnityEngine {
 	[Serializable]
 	public class GUIStyle {
 		public TextAnchor alignment;
-		public int fontSize;
 	}
 
 	public static class GUI {

@@ -106,7 +106,6 @@ namespace UnityEngine {
 
 	public class MonoBehaviour : Behaviour {
 		public Coroutine StartCoroutine(IEnumerator routine) => EngineHost.StartCoroutine(this, routine);
-		public void StopAllCoroutines() => EngineHost.StopCoroutines(this);
 		internal override void OnLive() => EngineHost.Send(this, "OnEnable", null, false);
 		internal override void OnUnlive() => EngineHost.Send(this, "OnDisable", null, false);
 	}
@@ -116,14 +115,9 @@ namespace UnityEngine {
 		internal Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal object wait;
 		internal int frame;
-		internal float until;
 		internal bool done;
 	}
 
-	public sealed class WaitForSeconds {
-		internal float seconds;
-		public WaitForSeconds(float seconds) { this.seconds = seconds; }
-	}
 
 	[AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
 	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }

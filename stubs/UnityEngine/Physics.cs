@@ -13,7 +13,6 @@ namespace UnityEngine {
 		public float distance;
 		public Collider collider;
 		public Transform transform => collider?.transform;
-		public Rigidbody rigidbody => collider?.attachedRigidbody;
 	}
 
 	public struct LayerMask {
@@ -24,7 +23,6 @@ namespace UnityEngine {
 
 	public static class Physics {
 		public static Vector3 gravity = new Vector3(0, -9.81f, 0);
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) => Raycast(ray, out hitInfo, maxDistance, ~4);
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask) {
 			hitInfo = default;
 			bool found = false;
@@ -78,7 +76,6 @@ namespace UnityEngine {
 		public GameObject gameObject { get; internal set; }
 		public Collider collider { get; internal set; }
 		public Transform transform => gameObject?.transform;
-		public Rigidbody rigidbody => collider?.attachedRigidbody;
 	}
 
 	public enum ForceMode { Force = 0, Impulse = 1, VelocityChange = 2, Acceleration = 5 }
