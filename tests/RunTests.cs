@@ -33,7 +33,9 @@ public class RunTests : GameTest {
 		Assert.True(Character.GetComponent<Animation>().IsPlaying("My_jump_01"));
 
 		float x = X;
-		Run("wait 0.3\ntrigger \"Head Trigger\" \"platform_normal/Collision Trigger\"");
+		Run("wait 0.3\ncollide Player platform_normal\ntrigger \"Head Trigger\" \"platform_normal/Collision Trigger\"");
+		Assert.False(Character.GetComponent<Animation>().IsPlaying("My_jump_03"));
+		Assert.Null(GameObject.Find("Landing Particle(Clone)"));
 		Assert.False(platform.GetComponent<Collider>().enabled);
 		Run("untrigger \"Head Trigger\" \"platform_normal/Collision Trigger\"\nwait 0.6\ntrigger \"Feet Trigger\" \"platform_normal/Collision Trigger\"");
 		Assert.True(platform.GetComponent<Collider>().enabled);
