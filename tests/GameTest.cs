@@ -4,11 +4,15 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public abstract class GameTest {
+public abstract class GameTest : System.IDisposable {
 
 	protected GameTest() {
 		EngineHost.Reset(typeof(GameMaster).Assembly);
 		ExampleHost.Begin();
+	}
+
+	public void Dispose() {
+		Assert.DoesNotContain(EngineHost.Log, line => line.Contains("Exception"));
 	}
 
 	protected static void Run(string script) {
