@@ -123,4 +123,39 @@ public class CoinAndGameOverTests : GameTest {
 		}
 		Assert.InRange(Master.CurrentMatchCoin, 5, 15);
 	}
+
+	[Fact]
+	public void ASpinningPlatformSometimesDropsAHeartThatPaysACoin() {
+		Run("seed 5\nwait 0.1");
+		GameObject spinner = Find("Spinner");
+		spinner.transform.parent.gameObject.SetActive(true);
+		GameObject heart = null;
+		for (int i = 0; i < 200 && heart == null; i++) {
+			Run("trigger PlayerCollider Spinner\nuntrigger PlayerCollider Spinner\nwait 1.1");
+			heart = GameObject.Find("Currency Heart(Clone)");
+		}
+		Assert.NotNull(heart);
+		Assert.Single(spinner.GetComponent<AudioSource>().played);
+		Run("trigger \"Currency Heart(Clone)/Heart\" \"Coin Collect Point\"\nwait 0.1");
+		Assert.True(heart == null);
+		Assert.Equal(1, Master.CurrentMatchCoin);
+	}
+
+	[Fact]
+	public void APresentSwapWithSeveralOwnedPicksAnotherOwnedCharacterAndIsNotSaved() {
+		PlayerPrefsX.SetStringArray("ownedCharacter", new[] { "character_cat", "character_pug", "character_panda" });
+		PlayerPrefs.SetString("currentCharacterName", "character_cat");
+		Run("press\nwait 0.5\nrelease\nwait 0.6");
+		Assert.Equal(GameMaster.GamePlayStatus.InGame, Master.GameStatus);
+		PlayerBehaviour player = Find("Player").GetComponent<PlayerBehaviour>();
+		for (int i = 0; i < 20; i++) {
+			string before = Master.CurrentCharacterInUsed;
+			player.ChangeCharacter(-1);
+			Run("wait 0.02");
+			Assert.NotEqual(before, Master.CurrentCharacterInUsed);
+			Assert.Contains(Master.CurrentCharacterInUsed, Master.ownedCharacter);
+			Assert.Single(Find("Player").GetComponentsInChildren<PlayerBlinkController>());
+		}
+		Assert.Equal("character_cat", PlayerPrefs.GetString("currentCharacterName"));
+	}
 }
