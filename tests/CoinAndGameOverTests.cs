@@ -158,4 +158,27 @@ public class CoinAndGameOverTests : GameTest {
 		}
 		Assert.Equal("character_cat", PlayerPrefs.GetString("currentCharacterName"));
 	}
+
+	[Fact]
+	public void AnUncollectedCoinWandersTurnsAtWallsFollowsTreadmillsAndFades() {
+		Run("wait 0.1");
+		Transform coin = Find("Coin").transform;
+		float x = coin.position.x;
+		Run("collide Coin platform_normal\nwait 0.5");
+		Assert.InRange(coin.position.x - x, 1.5f, 2.5f);
+		Run("trigger \"Coin/Coin Side\" \"Right Wall\"\ncollide \"Coin/Coin Side\" \"Right Wall\"");
+		x = coin.position.x;
+		Run("wait 0.5");
+		Assert.InRange(coin.position.x - x, -2.5f, -1.5f);
+		Run("collide Coin platform_treadmill_C");
+		x = coin.position.x;
+		Run("wait 0.5");
+		Assert.InRange(coin.position.x - x, -4.5f, -3.5f);
+		Animation star = coin.GetComponent<EnemyBehaviour>().star_Animation;
+		Run("wait 8.5");
+		Assert.True(star.IsPlaying("Star_Dissappear"));
+		Assert.True(coin != null);
+		Run("wait 3.1");
+		Assert.True(coin == null);
+	}
 }
