@@ -490,7 +490,7 @@ public static class MainGameScene {
 		Theme(theme.panda, themeMats, new Color(0.2f, 0.2f, 0.2f), new ChangeThemeController.BackgroundObject { panda_Rock = true });
 	}
 
-	public static GameObject Obj(string name, Transform parent = null, float x = 0, float y = 0, float z = 0, float sx = 1, float sy = 1, float sz = 1) {
+	static GameObject Obj(string name, Transform parent = null, float x = 0, float y = 0, float z = 0, float sx = 1, float sy = 1, float sz = 1) {
 		GameObject go = new GameObject(name);
 		go.transform.parent = parent;
 		go.transform.localPosition = new Vector3(x, y, z);

@@ -72,7 +72,6 @@ namespace UnityEngine {
 			if (!activeInHierarchy) return;
 			foreach (var c in comps.ToArray()) if (c is MonoBehaviour m) EngineHost.Send(m, methodName, value, true);
 		}
-		public bool CompareTag(string t) => tag == t;
 		public static GameObject Find(string name) => EngineHost.Find(name, false);
 		public static GameObject FindGameObjectWithTag(string tag) => EngineHost.FindTag(EngineHost.roots, tag);
 	}
@@ -83,9 +82,7 @@ namespace UnityEngine {
 		public override string name { get => gameObject.name; set => gameObject.name = value; }
 		public string tag { get => gameObject.tag; set => gameObject.tag = value; }
 		public T GetComponent<T>() => gameObject.GetComponent<T>();
-		public Component GetComponent(Type type) => gameObject.GetComponent(type);
 		public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
-		public T GetComponentInChildren<T>(bool includeInactive) => gameObject.GetComponentInChildren<T>(includeInactive);
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => gameObject.GetComponentsInChildren<T>(includeInactive);
 		public void SendMessage(string methodName) => gameObject.SendMessage(methodName);
 		public void SendMessage(string methodName, object value) => gameObject.SendMessage(methodName, value);

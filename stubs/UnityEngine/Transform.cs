@@ -9,7 +9,6 @@ namespace UnityEngine {
 		public Quaternion localRotation { get; set; } = Quaternion.identity;
 		public Vector3 localScale { get; set; } = Vector3.one;
 		public Transform parent { get => up_; set => SetParent(value, true); }
-		public void SetParent(Transform p) => SetParent(p, true);
 		public void SetParent(Transform p, bool worldPositionStays) {
 			if (p == up_) return;
 			Vector3 pos = position, sc = lossyScale; Quaternion rot = rotation;
