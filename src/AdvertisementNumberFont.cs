@@ -21,6 +21,7 @@ public class AdvertisementNumberFont : MonoBehaviour {
 		int coinAmount = Random.Range(300, 701);
 		ShowAmount(coinAmount);
 		CoinController.instance.AddCoin(coinAmount);
+		CurrentCoinOnBar.instance.AddExtraCoin(coinAmount);
 	}
 	
 	/// <summary>

@@ -104,7 +104,9 @@ public class GachaponAndAdsTests : GameTest {
 		Assert.Equal(reward.ToString(), digits);
 		Run("wait 0.5\ntrigger \"Ads Star\" \"Star Collect Point\"\ntrigger \"Ads Star\" \"Star Collect Point\"\ntrigger \"Ads Star\" \"Star Collect Point\"\nwait 0.1");
 		Assert.Null(GameObject.Find("Ads Star"));
-		Assert.InRange(Master.CurrentCoin, 18, 24);
+		Run("click \"Play Button\"\nwait 1.5");
+		Assert.Equal(GameMaster.GamePlayStatus.MainMenu, Master.GameStatus);
+		Assert.InRange(Master.CurrentCoin, reward + 18, reward + 24);
 		Assert.Equal(Master.CurrentCoin, PlayerPrefs.GetInt("currentCoin"));
 	}
 }
