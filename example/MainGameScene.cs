@@ -43,9 +43,11 @@ public static class MainGameScene {
 		Obj("FPS Display").AddComponent<FPSDisplayScript>();
 		GameObject music = Obj("Background Music");
 		music.AddComponent<BackgroundMusicController>().audioToMute = Source(music, "music_loop", 30, true);
+		music.GetComponent<AudioSource>().mute = true;
 		music.AddComponent<FacebookController>();
 		GameObject ambience = Obj("Enviroment Sound");
 		ambience.AddComponent<EnviromentSoundController>().audioToMute = Source(ambience, "enviroment_loop", 20, true);
+		ambience.GetComponent<AudioSource>().mute = true;
 
 		// Prefabs the scripts spawn
 		GameObject runEffect = Prefab("Run Effect");
@@ -479,15 +481,15 @@ public static class MainGameScene {
 		theme.tutorial_Black = Scenery(themes, "Tutorial Black");
 		theme.tutorial_White = Scenery(themes, "Tutorial White");
 		Material[] themeMats = { platformMat, springMat, steelMat, treadmillMat, triggerMat, bigRockMat, smallRockMat, otherMat };
-		Theme(theme.normal, themeMats, new Color(0.4f, 0.8f, 0.4f), new ChangeThemeController.BackgroundObject { cloud = true, root = true, big_Rock = true, small_Stone = true });
-		Theme(theme.ironMan, themeMats, new Color(0.8f, 0.2f, 0.1f), new ChangeThemeController.BackgroundObject { big_Rock = true, small_Stone = true });
-		Theme(theme.pacMan, themeMats, new Color(0.1f, 0.1f, 0.6f), new ChangeThemeController.BackgroundObject { pacman_Ghost = true });
-		Theme(theme.mario, themeMats, new Color(0.9f, 0.6f, 0.2f), new ChangeThemeController.BackgroundObject { cloud = true, mario_Pipe = true, mario_Floating_Wall = true, mario_SideWall = true });
-		Theme(theme.rainbow, themeMats, new Color(0.9f, 0.5f, 0.9f), new ChangeThemeController.BackgroundObject { cloud = true, rainbow_BlinkStar = true, rainbow_ParticleStar = true, rainbow_Stone = true, starfall = true });
-		Theme(theme.squirrel, themeMats, new Color(0.6f, 0.4f, 0.2f), new ChangeThemeController.BackgroundObject { root = true, squirrel_Nuts = true });
-		Theme(theme.rabbit, themeMats, new Color(0.9f, 0.9f, 0.7f), new ChangeThemeController.BackgroundObject { rabbit_Carrot = true });
-		Theme(theme.pug, themeMats, new Color(0.7f, 0.7f, 0.7f), new ChangeThemeController.BackgroundObject { pug_Bone = true });
-		Theme(theme.panda, themeMats, new Color(0.2f, 0.2f, 0.2f), new ChangeThemeController.BackgroundObject { panda_Rock = true });
+		Theme(theme.normal, "normal", themeMats, new Color(0.4f, 0.8f, 0.4f), new ChangeThemeController.BackgroundObject { cloud = true, root = true, big_Rock = true, small_Stone = true });
+		Theme(theme.ironMan, "ironMan", themeMats, new Color(0.8f, 0.2f, 0.1f), new ChangeThemeController.BackgroundObject { big_Rock = true, small_Stone = true });
+		Theme(theme.pacMan, "pacMan", themeMats, new Color(0.1f, 0.1f, 0.6f), new ChangeThemeController.BackgroundObject { pacman_Ghost = true });
+		Theme(theme.mario, "mario", themeMats, new Color(0.9f, 0.6f, 0.2f), new ChangeThemeController.BackgroundObject { cloud = true, mario_Pipe = true, mario_Floating_Wall = true, mario_SideWall = true });
+		Theme(theme.rainbow, "rainbow", themeMats, new Color(0.9f, 0.5f, 0.9f), new ChangeThemeController.BackgroundObject { cloud = true, rainbow_BlinkStar = true, rainbow_ParticleStar = true, rainbow_Stone = true, starfall = true });
+		Theme(theme.squirrel, "squirrel", themeMats, new Color(0.6f, 0.4f, 0.2f), new ChangeThemeController.BackgroundObject { root = true, squirrel_Nuts = true });
+		Theme(theme.rabbit, "rabbit", themeMats, new Color(0.9f, 0.9f, 0.7f), new ChangeThemeController.BackgroundObject { rabbit_Carrot = true });
+		Theme(theme.pug, "pug", themeMats, new Color(0.7f, 0.7f, 0.7f), new ChangeThemeController.BackgroundObject { pug_Bone = true });
+		Theme(theme.panda, "panda", themeMats, new Color(0.2f, 0.2f, 0.2f), new ChangeThemeController.BackgroundObject { panda_Rock = true });
 	}
 
 	static GameObject Obj(string name, Transform parent = null, float x = 0, float y = 0, float z = 0, float sx = 1, float sy = 1, float sz = 1) {
@@ -658,7 +660,7 @@ public static class MainGameScene {
 	}
 
 	// Fills a theme with one colour per material list, shades of the theme's colour.
-	static void Theme(ChangeThemeController.ThemeMaterial theme, Material[] materials, Color color, ChangeThemeController.BackgroundObject scenery) {
+	static void Theme(ChangeThemeController.ThemeMaterial theme, string name, Material[] materials, Color color, ChangeThemeController.BackgroundObject scenery) {
 		List<ChangeThemeController.MaterialVariable>[] lists = { theme.normalPlatform, theme.springPlatform, theme.steelPlatform, theme.TreadmillPlatform, theme.TriggerPlatform, theme.backgroundBigRock, theme.backgroundSmallRock, theme.others };
 		for (int i = 0; i < lists.Length; i++) {
 			ChangeThemeController.MaterialVariable variable = new ChangeThemeController.MaterialVariable();
@@ -670,6 +672,7 @@ public static class MainGameScene {
 		theme.fog_Rain = new ChangeThemeController.FogSetting { fog_color = Shade(color, 0.5f), range_Start = 10, range_End = 40 };
 		theme.backgroundObject = scenery;
 		theme.background_Material = new Material();
+		theme.background_Material.name = name;
 		theme.background_Material.color = color;
 	}
 

@@ -9,6 +9,7 @@ using UnityEngine;
 public static class Program {
 
 	public static void Main(string[] args) {
+		EngineHost.KeepPrefs("playerprefs.json");
 		ExampleHost.Begin();
 		string line;
 		bool running = true;
@@ -24,6 +25,7 @@ public static class Program {
 		if (running) {
 			ExampleHost.Execute("quit");
 		}
+		PlayerPrefs.Save();
 	}
 }
 
@@ -176,6 +178,9 @@ public static class ExampleHost {
 		EngineHost.Print("character: " + master.CurrentCharacterInUsed + ", owned: " + string.Join(", ", master.ownedCharacter));
 		EngineHost.Print("pages: game over " + Shown("Game Over Page") + ", settings " + Shown("Setting Page") + ", pause " + Shown("Pause Menu")
 			+ ", character " + Shown("Character Page") + ", gachapon " + Shown("Gachapon Page"));
+		Material backdrop = ChangeThemeController.instance.background_Image.material;
+		EngineHost.Print("theme: backdrop " + (backdrop == null ? "none" : backdrop.name) + ", fog " + RenderSettings.fogColor + " "
+			+ RenderSettings.fogStartDistance + "-" + RenderSettings.fogEndDistance);
 		foreach (string label in new List<string>(EngineHost.Labels)) {
 			string text = label.Replace("\n", " / ");
 			EngineHost.Print("label: " + (text.Length > 300 ? text.Substring(0, 300) + " ..." : text));

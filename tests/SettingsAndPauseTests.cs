@@ -1,3 +1,4 @@
+using System.Linq;
 using Prime31;
 using UnityEngine;
 using Xunit;
@@ -55,6 +56,18 @@ public class SettingsAndPauseTests : GameTest {
 		Run("click \"Sound Toggle\"");
 		Assert.True(Master.MuteSound && Ambience.mute && ButtonAudio.mute);
 		Assert.True(Master.MuteMusic);
+	}
+
+	[Fact]
+	public void MusicAndSoundSavedOffLeaveEverySourceMutedFromTheStart() {
+		PlayerPrefsX.SetStringArray("ownedCharacter", new[] { "character_cat" });
+		PlayerPrefs.SetString("musicIsOn", "isOff");
+		PlayerPrefs.SetString("soundIsOn", "isOff");
+		Run("wait 0.2");
+		Assert.True(Music.mute && Ambience.mute);
+		MuteSoundEvent[] sources = EngineHost.Roots.SelectMany(r => r.GetComponentsInChildren<MuteSoundEvent>()).ToArray();
+		Assert.NotEmpty(sources);
+		Assert.All(sources, s => Assert.True(s.audioToMute.mute));
 	}
 
 	[Fact]

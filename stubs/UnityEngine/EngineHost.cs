@@ -2,8 +2,10 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.IO;
 using System.Reflection;
 using System.Runtime.CompilerServices;
+using System.Text.Json;
 
 namespace UnityEngine {
 	public static class EngineHost {
@@ -44,6 +46,14 @@ namespace UnityEngine {
 		public static void Uncollide(GameObject a, GameObject b) { int i = Has(contacts, a, b); if (i >= 0) { contacts.RemoveAt(i); Pair(a, b, "OnCollisionExit", true); } }
 		public static void ApplicationPause(bool paused) {
 			foreach (var c in all.ToArray()) if (c is MonoBehaviour m && c.gameObject.activeInHierarchy) Send(m, "OnApplicationPause", paused, true);
+			if (paused) PlayerPrefs.Save();
+		}
+		// PlayerPrefs are kept in this file, as the phone keeps them in the app's storage: read now, written by PlayerPrefs.Save.
+		public static void KeepPrefs(string path) {
+			PlayerPrefs.file = path;
+			if (!File.Exists(path)) return;
+			foreach (var kv in JsonSerializer.Deserialize<Dictionary<string, JsonElement>>(File.ReadAllText(path)))
+				PlayerPrefs.data[kv.Key] = kv.Value.ValueKind == JsonValueKind.Number ? kv.Value.GetInt32() : (object)kv.Value.GetString();
 		}
 		public static void Run(float seconds) {
 			for (int n = (int)Math.Ceiling(seconds / FrameLength - 1e-3); n > 0 && !QuitRequested; n--) RunFrame();

@@ -1,7 +1,9 @@
-// Stand-in for Unity's smaller services (time, application, screen, log, prefs, camera, rendering, GUI, WWW): state kept in memory, nothing drawn.
+// Stand-in for Unity's smaller services (time, application, screen, log, prefs, camera, rendering, GUI, WWW): state kept in memory (PlayerPrefs.Save writes the host's prefs file, if it set one), nothing drawn.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Net.Http;
+using System.Text.Json;
 using System.Threading.Tasks;
 
 namespace UnityEngine {
@@ -33,6 +35,7 @@ namespace UnityEngine {
 
 	public static class PlayerPrefs {
 		internal static readonly Dictionary<string, object> data = new Dictionary<string, object>();
+		internal static string file;
 		static T Get<T>(string key, T def) => data.TryGetValue(key, out var v) && v is T t ? t : def;
 		public static void SetInt(string key, int value) => data[key] = value;
 		public static int GetInt(string key, int defaultValue = 0) => Get(key, defaultValue);
@@ -40,7 +43,7 @@ namespace UnityEngine {
 		public static string GetString(string key, string defaultValue = "") => Get(key, defaultValue);
 		public static bool HasKey(string key) => data.ContainsKey(key);
 		public static void DeleteAll() => data.Clear();
-		public static void Save() { }
+		public static void Save() { if (file != null) File.WriteAllText(file, JsonSerializer.Serialize(data)); }
 	}
 
 	public class Camera : Behaviour {
