@@ -2,10 +2,8 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.IO;
 using System.Reflection;
 using System.Runtime.CompilerServices;
-using System.Text.Json;
 
 namespace UnityEngine {
 	public static class EngineHost {
@@ -49,12 +47,7 @@ namespace UnityEngine {
 			if (paused) PlayerPrefs.Save();
 		}
 		// PlayerPrefs are kept in this file, as the phone keeps them in the app's storage: read now, written by PlayerPrefs.Save.
-		public static void KeepPrefs(string path) {
-			PlayerPrefs.file = path;
-			if (!File.Exists(path)) return;
-			foreach (var kv in JsonSerializer.Deserialize<Dictionary<string, JsonElement>>(File.ReadAllText(path)))
-				PlayerPrefs.data[kv.Key] = kv.Value.ValueKind == JsonValueKind.Number ? kv.Value.GetInt32() : (object)kv.Value.GetString();
-		}
+		public static void KeepPrefs(string path) => PlayerPrefs.Keep(path);
 		public static void Run(float seconds) {
 			for (int n = (int)Math.Ceiling(seconds / FrameLength - 1e-3); n > 0 && !QuitRequested; n--) RunFrame();
 		}

@@ -44,6 +44,12 @@ namespace UnityEngine {
 		public static bool HasKey(string key) => data.ContainsKey(key);
 		public static void DeleteAll() => data.Clear();
 		public static void Save() { if (file != null) File.WriteAllText(file, JsonSerializer.Serialize(data)); }
+		internal static void Keep(string path) {
+			file = path;
+			if (!File.Exists(path)) return;
+			foreach (var kv in JsonSerializer.Deserialize<Dictionary<string, JsonElement>>(File.ReadAllText(path)))
+				data[kv.Key] = kv.Value.ValueKind == JsonValueKind.Number ? kv.Value.GetInt32() : (object)kv.Value.GetString();
+		}
 	}
 
 	public class Camera : Behaviour {
