@@ -47,8 +47,8 @@ public class CameraBehaviour : MonoBehaviour {
             if (GameMaster.instance.CurrentScore > 1)
             {
                 cameraChaseSpeed = (0.5f + (GameMaster.instance.CurrentScore / 100f));
-                cameraChasePos = cameraChasePos + (cameraChaseSpeed * Time.deltaTime);
                 if (cameraChaseSpeed >= 3) cameraChaseSpeed = 3;
+                cameraChasePos = cameraChasePos + (cameraChaseSpeed * Time.deltaTime);
             }
         }
         else if (cameraChaseSpeed > 0)

@@ -63,6 +63,13 @@ public class RunTests : GameTest {
 		x = X;
 		Run("wait 0.5");
 		Assert.Equal(-2, X - x, 2);
+
+		// Past score 250 the camera chases at its cap of 3 a second.
+		Master.CurrentScore = 400;
+		Run("wait 3");
+		float y = Find("Camera Rig").transform.position.y;
+		Run("wait 2");
+		Assert.Equal(6, Find("Camera Rig").transform.position.y - y, 0);
 	}
 
 	[Fact]
