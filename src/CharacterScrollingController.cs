@@ -109,6 +109,7 @@ public class CharacterScrollingController : MonoBehaviour {
         {
             float posToGoX = startingScrollPos - (hit.point.x - initialTouchPos);
             posToGo = new Vector3(posToGoX, 0, 0);
+            posToGoTouch = posToGo;
             scrollingObject.localPosition = Vector3.Lerp(scrollingObject.localPosition, posToGo, 0.2f);
 
             if (scrollingObject.localPosition.x >= 1.5f)
