@@ -27,7 +27,7 @@ public class GuiTextDebug : MonoBehaviour {
 	
 	void OnGUI() {
 		
-    	GUI.Label(new Rect(10,10, 800,1000), windowText);
+    	if (debugIsOn) GUI.Label(new Rect(10,10, 800,1000), windowText, debugBoxStyle);
 	}
 	
 }

@@ -200,6 +200,9 @@ public class LayoutAndEffectsTests : GameTest {
 		Assert.InRange(fps, 59, 62);
 		Assert.Contains(fps.ToString(), EngineHost.Labels);
 		Assert.Contains(EngineHost.Labels, l => l.StartsWith("queryInventorySucceededEvent") && l.Contains("\nInit_GoogleIAB\n"));
+		Find("Gui Text Debug").GetComponent<GuiTextDebug>().debugIsOn = false;
+		Run("wait 0.02");
+		Assert.DoesNotContain(EngineHost.Labels, l => l.Contains("Init_GoogleIAB"));
 	}
 
 	[Fact]
