@@ -490,6 +490,7 @@ public static class MainGameScene {
 		Theme(theme.rabbit, "rabbit", themeMats, new Color(0.9f, 0.9f, 0.7f), new ChangeThemeController.BackgroundObject { rabbit_Carrot = true });
 		Theme(theme.pug, "pug", themeMats, new Color(0.7f, 0.7f, 0.7f), new ChangeThemeController.BackgroundObject { pug_Bone = true });
 		Theme(theme.panda, "panda", themeMats, new Color(0.2f, 0.2f, 0.2f), new ChangeThemeController.BackgroundObject { panda_Rock = true });
+		theme.pacMan.tutorial_Color = theme.panda.tutorial_Color = ChangeThemeController.Tutorial.White;
 	}
 
 	static GameObject Obj(string name, Transform parent = null, float x = 0, float y = 0, float z = 0, float sx = 1, float sy = 1, float sz = 1) {

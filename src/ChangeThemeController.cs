@@ -328,6 +328,7 @@ public class ChangeThemeController : MonoBehaviour
         currentMat = mat;
         ChangeFog();
         SetBackgroundObject(mat);
+        SetTutorial(mat.tutorial_Color);
     }
 
     /// <summary>

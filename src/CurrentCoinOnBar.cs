@@ -41,7 +41,7 @@ public class CurrentCoinOnBar : MonoBehaviour {
 
 		// The bar fills to 84 percent of the clip length at 1000 coins; 500 coins place it at 42
 		// percent.
-		barAnimation["Take 001"].time = barAnimation["Take 001"].length * 0.84f * (currentShowCoin/1000f);
+		barAnimation["Take 001"].time = barAnimation["Take 001"].length * 0.84f * (Mathf.Min(currentShowCoin, 1000)/1000f);
 
 		// The new total is saved before counting starts, so the count on screen is only for show.
 		GameMaster.instance.CurrentCoin = totalShowCoin;

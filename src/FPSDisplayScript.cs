@@ -9,23 +9,22 @@ public class FPSDisplayScript : MonoBehaviour
 
     private void Start()
     {
-        this.timeA = Time.timeSinceLevelLoad;
-        // Persists across scenes; because timeSinceLevelLoad resets on load, the window restarts
-        // with the new level.
+        this.timeA = Time.time;
+        // Persists across scenes; Time.time does not reset on load, so the window carries on.
         DontDestroyOnLoad(this);
     }
 
     private void Update()
     {
         // Counts frames within each one-second window, then shows that count plus one.
-        if (Time.timeSinceLevelLoad - this.timeA <= 1f)
+        if (Time.time - this.timeA <= 1f)
         {
             this.fps++;
         }
         else
         {
             this.lastFPS = this.fps + 1;
-            this.timeA = Time.timeSinceLevelLoad;
+            this.timeA = Time.time;
             this.fps = 0;
         }
     }

@@ -465,7 +465,7 @@ public class GameMaster : MonoBehaviour {
 	public void ResetCharacter(){
 		ownedCharacter.Clear();
 		ownedCharacter.Add(defaultCharacter);
-		currentCharacter = defaultCharacter;
+		CurrentCharacter = defaultCharacter;
 		PlayerPrefsX.SetStringArray("ownedCharacter",ownedCharacter.ToArray());
 	}
 	

@@ -35,11 +35,10 @@ public class MovingSideGhostScript : MonoBehaviour {
 	}
 	
 	void MoveSide(){
-		// The first visible frame only sets the flag. Before the object is ever seen, the else
-		// branch still runs, so movement begins immediately in practice.
+		// The first visible frame only sets the flag; the object stays put until it is seen.
 		if(!startMoving && randomChildRenderer.isVisible){
 			startMoving = true;
-		}else{
+		}else if(startMoving){
 			// Direction 0 moves left and 1 moves right, both in local space.
 			if(direction == 0){
 				transform.Translate (Vector3.left * speed * Time.deltaTime);

@@ -33,6 +33,7 @@ public class RaycastController : MonoBehaviour {
 				ContinueRaycast();
 				break;
             case TouchPhase.Ended :
+            case TouchPhase.Canceled :
 				EndRaycast();
 				break;
 			}
@@ -59,10 +60,12 @@ public class RaycastController : MonoBehaviour {
 	// Update is called once per frame
 	void Update () 
 	{
-		// Both paths run every frame; on devices where touch also drives mouse input a press may
-		// be handled twice.
-		MouseController();
-		TouchController();
+		// Touches drive the buttons when there are any, since they also drive the simulated mouse;
+		// the mouse only otherwise, so a press is handled once.
+		if (Input.touchCount > 0)
+			TouchController();
+		else
+			MouseController();
 	}
 	
 	private void RaycastFunction()

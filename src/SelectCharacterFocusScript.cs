@@ -34,7 +34,7 @@ public class SelectCharacterFocusScript : MonoBehaviour {
 		GameMaster.CharacterPurchaseEvent += CharacterPurchase;
 		GameMaster.PurchaseCompleteEvent += PurchaseComplete;
 		//if fist time focus on player, then play player animation
-		if(onFocusObject != null && onFocusObject.name != "dice"){
+		if(onFocusObject != null && onFocusObject.name != "dice" && onFocusObject.GetComponent<CharacterSlotController>().IsOwned){
 			onFocusObject.transform.GetChild(0).GetComponent<Animation>().Play();
 		}
 
