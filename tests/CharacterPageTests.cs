@@ -61,11 +61,10 @@ public class CharacterPageTests : GameTest {
 	[Fact]
 	public void DraggingScrollsAndOnlyAQuickReleaseGlidesToTheLimit() {
 		Run(Open);
-		float slow = 0;
 		foreach (string finger in new[] { "off", "on" }) {
 			float start = Row.localPosition.x;
 			Run("finger " + finger + "\npress \"Scroll Area\"\ndrag 640 960\nwait 0.3");
-			slow = Row.localPosition.x;
+			float slow = Row.localPosition.x;
 			Assert.True(slow < start - 1.5f);
 			Run("release\nwait 0.5");
 			Assert.Equal(slow, Row.localPosition.x, 2);
