@@ -20,7 +20,7 @@ public class BirdParticleController : MonoBehaviour
         this.particle_Timer += Time.deltaTime;
         // Emission stops once the timer passes 2 seconds; the parent object is destroyed after 7,
         // which leaves time for particles already emitted to fade out.
-        if (this.particle_Timer > 2 && this.particle_System.enableEmission) {
+        if (this.particle_Timer > particleTime && this.particle_System.enableEmission) {
             this.particle_System.enableEmission = false;
         }
         else if (this.particle_Timer > 7) {
