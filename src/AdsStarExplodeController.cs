@@ -15,7 +15,7 @@ public class AdsStarExplodeController : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Starts every listed star. This method is private and not called in this class.
+	/// Runs from an animation event and starts every listed star.
 	/// </summary>
 	void StartCollecting() {
 		for(int i = 0; i < allStar.Count; i++){

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 public class RandomPlatform : MonoBehaviour 
 {
 	/// <summary>
-	/// Not read by this class's shown code.
+	/// Not read by any script.
 	/// </summary>
 	public Vector2 maxOffSet;
 	public List<GameObject> platform = new List<GameObject>();

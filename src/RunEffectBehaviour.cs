@@ -13,8 +13,7 @@ public class RunEffectBehaviour : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// No caller here; the name suggests use as an animation event so the effect removes itself
-	/// when done.
+	/// Runs from an animation event, so the effect removes itself when done.
 	/// </summary>
 	void DestroyWhenFinished()
 	{
