@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 /// <summary>
 /// Sets the camera rig and UI element placement once at Start from hand-tuned constants for each
@@ -29,11 +28,6 @@ public class AdjustAspectRatio : MonoBehaviour {
 	
 	public Transform gameOver_ObjectToScale;
 	
-	/// <summary>
-	/// Not read or written anywhere in this class.
-	/// </summary>
-	static private Dictionary<string, int> d;
-
 	void Start () {
 		// Any ratio string other than the five cases matches nothing, so every transform keeps its
 		// scene-authored placement. The comparison is exact and case sensitive.
