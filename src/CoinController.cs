@@ -43,9 +43,7 @@ public class CoinController : MonoBehaviour {
 	/// Adds straight to the saved total coins and leaves the match count shown here unchanged.
 	/// </summary>
 	public void AddToTalCoin(int coinToAdd){
-		int currentCoin = GameMaster.instance.CurrentCoin;
-		currentCoin += coinToAdd;
-		GameMaster.instance.CurrentCoin = currentCoin;
+		GameMaster.instance.CurrentCoin += coinToAdd;
 	}
 
 	public void DecreaseCoin(){

@@ -157,8 +157,7 @@ public class FacebookController : MonoBehaviour {
 		}
 		
 		int grant = 0;
-		var _sessionPermission = FacebookAndroid.getSessionPermissions();
-		foreach (string item in _sessionPermission)
+		foreach (string item in FacebookAndroid.getSessionPermissions())
 		{
 			if(item == "email" || item == "publish_actions"){
 				Debug.Log("have : "+item);

@@ -71,7 +71,7 @@ public class GameMaster : MonoBehaviour {
 		instance = this;
 		Application.targetFrameRate = 60;
 		
-		float ratio = (float)Screen.height / (float)Screen.width;
+		float ratio = (float)Screen.height / Screen.width;
 		if(ratio > 1.75){
 			aspectRatio = "16:9";
 		}else if(ratio > 1.65){

@@ -9,10 +9,8 @@ public class GenerateFlower : MonoBehaviour {
 	
 		if(Random.Range(0, 20) <= 0)
 		{
-			GameObject _instanceFlower;
-		
-			_instanceFlower = Instantiate(flowerPrefab, this.transform.position, this.transform.rotation) as GameObject;
-			_instanceFlower.transform.parent = this.transform;
+			GameObject flower = Instantiate(flowerPrefab, this.transform.position, this.transform.rotation) as GameObject;
+			flower.transform.parent = this.transform;
 		}
 	
 	}

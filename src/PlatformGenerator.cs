@@ -67,7 +67,7 @@ public class PlatformGenerator : MonoBehaviour
         // is never used twice at once.
         this.allLevel[selectedLevel].platform.RemoveAt(randPlatform);
 
-        PlatformGenerator.UsedPlatform newUsedPlatform = new PlatformGenerator.UsedPlatform();
+        UsedPlatform newUsedPlatform = new UsedPlatform();
 
         newUsedPlatform.platform = currentPlatform;
         newUsedPlatform.level = this.allLevel[selectedLevel].level;

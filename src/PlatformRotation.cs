@@ -13,7 +13,7 @@ public class PlatformRotation : MonoBehaviour
                 this.rotateAnimation.Play("Take 001");
 
                 // Range(0, 11) yields 0 to 10, so a heart drops 1 time in 11.
-                if (UnityEngine.Random.Range(0, 11) <= 0) {
+                if (Random.Range(0, 11) <= 0) {
                     if (this.currencyHeartPrefab != null) {
                         GameObject.Instantiate(this.currencyHeartPrefab, this.transform.position, Quaternion.identity);
                     }
