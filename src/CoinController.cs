@@ -42,7 +42,7 @@ public class CoinController : MonoBehaviour {
 	/// <summary>
 	/// Adds straight to the saved total coins and leaves the match count shown here unchanged.
 	/// </summary>
-	public void AddToTalCoin(int coinToAdd){
+	public void AddToTotalCoin(int coinToAdd){
 		GameMaster.instance.CurrentCoin += coinToAdd;
 	}
 

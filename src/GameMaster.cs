@@ -399,7 +399,7 @@ public class GameMaster : MonoBehaviour {
 	public bool UsedCoin(int amount){
 
 		if(currentCoin >= amount){
-			CoinController.instance.AddToTalCoin(-amount);
+			CoinController.instance.AddToTotalCoin(-amount);
 			return true;
 		}else{
 			return false;	
@@ -510,15 +510,15 @@ public class GameMaster : MonoBehaviour {
 	{
 
 		GuiTextDebug.debug("purchaseSuccessfulEvent : " + purchase);
-		if(puchasingObject == null){
+		if(purchasingObject == null){
 			RestoreWithID(purchase.productId);
 			return;
 		}
 		
-		puchasingObject.GetComponentInChildren<PlayerBlinkController>().SetDefaultColor();
+		purchasingObject.GetComponentInChildren<PlayerBlinkController>().SetDefaultColor();
 		
-		AddNewCharacterToList(puchasingObject.name);
-		Debug.Log("AddNewCharacterToList : " + puchasingObject.name);
+		AddNewCharacterToList(purchasingObject.name);
+		Debug.Log("AddNewCharacterToList : " + purchasingObject.name);
 		
 		purchasing = false;
 
@@ -574,7 +574,7 @@ public class GameMaster : MonoBehaviour {
 		if(purchasing){
 			return;
 		}
-		puchasingObject = obj;
+		purchasingObject = obj;
 		
 		if(obj.name == "character_angryCube")
 		{
@@ -702,7 +702,7 @@ public class GameMaster : MonoBehaviour {
 	}
 	
 	
-	GameObject puchasingObject;
+	GameObject purchasingObject;
 		
 		
 	void RestoreWithID(string id)

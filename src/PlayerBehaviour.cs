@@ -138,7 +138,7 @@ public class PlayerBehaviour : MonoBehaviour
 	
 	void Update()
 	{
-		ReadyToStarGame();
+		ReadyToStartGame();
 		// Input, movement and jump logic run only while unpaused, not over and not on the
 		// character page. The start check and the back button run every frame regardless.
 		if(!gameIsPause && !GameMaster.instance.GameIsOver && GameMaster.instance.GameStatus != GameMaster.GamePlayStatus.CharacterPage){
@@ -216,18 +216,18 @@ public class PlayerBehaviour : MonoBehaviour
 
 			if(col.gameObject.name == "platform_treadmill_C" || col.gameObject.name == "platform_treadmill_L" || col.gameObject.name == "platform_treadmill_R"){
 				inTreadmill = true;
-				bool abnormal = false;
-				bool abnormal_2 = false;
+				bool isTurned = false;
+				bool isMirrored = false;
 				// A treadmill counts as reversed when turned more than 90 degrees about y or
 				// mirrored by a negative x scale. Both together cancel out, so equal flags mean
 				// the default belt direction: running left is fast, running right is slow.
 				if(col.gameObject.transform.eulerAngles.y > 90f && col.gameObject.transform.eulerAngles.y < 270f){
-					abnormal = true;
+					isTurned = true;
 				}
 				if(col.gameObject.transform.lossyScale.x < 0){
-					abnormal_2 = true;
+					isMirrored = true;
 				}
-				if (abnormal == abnormal_2) {
+				if (isTurned == isMirrored) {
 					if (directionIsLeft) {
     					movementSpeed = movementSpeed_Fast;
     				} else {
@@ -415,7 +415,7 @@ public class PlayerBehaviour : MonoBehaviour
 		}
 	}
 	
-	void ReadyToStarGame()
+	void ReadyToStartGame()
 	{
 		if(!gameIsStart){
 			// The run counts as started once the score reaches 2. The character button hides and
