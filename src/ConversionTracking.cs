@@ -9,16 +9,16 @@ public class ConversionTracking : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		string googleConversion_ID = "";
-		string googleCoversion_LABEL = "";
+		string googleConversion_LABEL = "";
 		string M_UID = "";
 		string bundleID = "com.Jalnelix.CubyJump";
-		string idtype = "0";
+		string limitAdTracking = "0";
 		string url = "https://www.googleadservices.com/pagead/conversion/" + googleConversion_ID+
-			"/?label=" + googleCoversion_LABEL + 
+			"/?label=" + googleConversion_LABEL + 
 				"&muid=" +M_UID+
 					"&bundleid="+ bundleID +
 					"&idtype=idfa"+
-					"&lat="+ idtype;
+					"&lat="+ limitAdTracking;
 		WWW www = new WWW(url);
 		StartCoroutine(WaitForRequest(www));
 	}

@@ -28,11 +28,11 @@ public class DogAnimationController : MonoBehaviour {
 	/// Smoke faces the other way when the avatar is mirrored by a negative x scale.
 	/// </summary>
 	void SmokeParticle(){
-		GameObject temp = (GameObject)Instantiate(particlePrefab,particlePos.position,particlePos.rotation);
-		temp.transform.localScale = new Vector3(0.1f,0.1f,0.1f);
+		GameObject smoke = (GameObject)Instantiate(particlePrefab,particlePos.position,particlePos.rotation);
+		smoke.transform.localScale = new Vector3(0.1f,0.1f,0.1f);
 
 		if(playerAvatar.localScale.x < 0 ){
-			temp.transform.Rotate(0f,180f,0f);
+			smoke.transform.Rotate(0f,180f,0f);
 		}
 	}
 

@@ -94,23 +94,23 @@ public class EnemyBehaviour : MonoBehaviour
 				
 				inTreadmill = true;
 				
-				bool negative_01 = false;
-				bool negative_02 = false;
+				bool isTurned = false;
+				bool isMirrored = false;
 				
 				// A Y rotation between 90 and 270 degrees, or a negative X scale, each reverse the
 				// belt; both together cancel out.
 				if(col.gameObject.transform.eulerAngles.y > 90){
 					if(col.gameObject.transform.eulerAngles.y < 270){
-						negative_01 = true;
+						isTurned = true;
 					}
 				}
 				 
 				if(col.gameObject.transform.lossyScale.x<0){
-					negative_02=true;
+					isMirrored=true;
 				}
 				 
 				// Moving with the belt gives the fast speed, against it the slow one.
-				if(negative_01 == negative_02){
+				if(isTurned == isMirrored){
 					if(directionIsLeft){
 						movementSpeed = movementSpeed_Fast;
 					}else{

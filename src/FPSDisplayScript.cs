@@ -2,14 +2,14 @@ using UnityEngine;
 
 public class FPSDisplayScript : MonoBehaviour
 {
-    private float timeA;
+    private float windowStart;
     public int fps;
     public int lastFPS;
     public GUIStyle textStyle;
 
     private void Start()
     {
-        this.timeA = Time.time;
+        this.windowStart = Time.time;
         // Persists across scenes; Time.time does not reset on load, so the window carries on.
         DontDestroyOnLoad(this);
     }
@@ -17,14 +17,14 @@ public class FPSDisplayScript : MonoBehaviour
     private void Update()
     {
         // Counts frames within each one-second window, then shows that count plus one.
-        if (Time.time - this.timeA <= 1f)
+        if (Time.time - this.windowStart <= 1f)
         {
             this.fps++;
         }
         else
         {
             this.lastFPS = this.fps + 1;
-            this.timeA = Time.time;
+            this.windowStart = Time.time;
             this.fps = 0;
         }
     }
